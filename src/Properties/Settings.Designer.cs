@@ -13,5 +13,35 @@ namespace ZnClgl.Properties
                 return defaultInstance;
             }
         }
+
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("localhost")]
+        public string MailHost
+        {
+            get
+            {
+                return ((string)(this["MailHost"]));
+            }
+        }
+
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("bug@localhost")]
+        public string MailTo
+        {
+            get
+            {
+                return ((string)(this["MailTo"]));
+            }
+        }
+
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://localhost:8080/app/")]
+        public string WebApp
+        {
+            get
+            {
+                return ((string)(this["WebApp"]));
+            }
+        }
     }
 }

@@ -8,7 +8,6 @@ using SkqExtensions;
 using ZnDatabaseConnection.ZnPub;
 using C1.Win.C1FlexGrid;
 using ZnCommon.MyControl;
-using ZnCommon.MyKeyboard;
 using ZnCommon.ZnClass;
 using ZnDatabaseConnection;//引用数据库操作命名空间   
 
@@ -33,9 +32,9 @@ namespace ZnClgl
             {
                 return;
             }
-            if (rowsCl[0]["sfkx"].ToString() != "是")
+            if (rowsCl[0]["yyzt"].ToString() != "1")
             {
-                SkqMess.Message(string.Format("桌台是{0}状态，不允许结账。", rowsCl[0]["sfkx"]));
+                SkqMess.Message(string.Format("桌台是{0}状态，不允许结账。", rowsCl[0]["yyzt"]));
                 return;
             }
             DataRow[] rows = memberBillMasterTable.Select(string.Format(" mc='{0}'", strMc[1]));
@@ -45,8 +44,8 @@ namespace ZnClgl
             var frm = new ZnTcProc.D茶楼业务管理.Frm宾客结账(rows[0], memberBillDetailTable, _dtSyList, roomDetailTable, GetCkmc(), "账单处理", productTable) { Owner = this };
             if (frm.ShowDialog() == DialogResult.OK)
             {
-                FindListView(strMc[1], "否");
-                TextValue(strMc[1], "否");
+                FindListView(strMc[1], "0");
+                TextValue(strMc[1], "0");
                 SumZt();
                 DelData(strMc[1]);
             }
@@ -84,17 +83,17 @@ namespace ZnClgl
         private void GetHyYd()
         {
             _runsqlcommon.ExecuteNonQuery(@" update ZnClYdjl set bz='失效' where ddsj <= DATE_ADD( now(), INTERVAL -ldys day )");
-            roomDetailTable = ZnCommon.ZnClass.MySql.GetDataTable(DtClFjmx);
+            roomDetailTable = ZnCommon.ZnClass.MySql.GetDataTable(SkyConst.SqlClTable);
             memberReservationTable = ZnCommon.ZnClass.MySql.GetDataTable("_dtHyYd", "ZnClYdjl",
                 string.Format("mc,ddsj,sj from ZnClYdjl where bz<>'失效' and ddsj >'{0}'", DataConversion.GetDateTimeToString(DateTime.Now, 19)));
             foreach (DataRow row in memberReservationTable.Rows)
             {
                 var rows = roomDetailTable.Select(string.Format(" mc='{0}'", row["mc"]));
-                if (rows.Length == 0 || rows[0]["sfkx"].ToString() != "否")
+                if (rows.Length == 0 || rows[0]["yyzt"].ToString() != "0")
                 {
                     continue;
                 }
-                rows[0]["sfkx"] = "预定";
+                rows[0]["yyzt"] = "6";
             }
             SumZt();
         }
@@ -180,7 +179,7 @@ namespace ZnClgl
         {
             ListViewItem item = GetListViewItem();
             if (item == null) return;
-            if (item.Tag.ToString() != "是")
+            if (item.Tag.ToString() != "1")
             {
                 SkqMess.Message("该桌台未开单，去开单合并账单。");
             }
@@ -195,7 +194,7 @@ namespace ZnClgl
         {
             ListViewItem item = GetListViewItem();
             if (item == null) return;
-            if (item.Tag.ToString() != "是")
+            if (item.Tag.ToString() != "1")
             {
                 SkqMess.Message("该桌台未开单，去开单合并账单。");
                 return;
@@ -207,12 +206,12 @@ namespace ZnClgl
             var rows = roomDetailTable.Select(string.Format(" mc='{0}'", item.Text));
             if (rows.Length != 0)
             {
-                rows[0]["sfkx"] = "否";
+                rows[0]["yyzt"] = "0";
                 _runsqlcommon.RunDataEdit(rows[0]);
             }
             DelData(item.Text);
-            FindListView(item.Text, "否");
-            TextValue(item.Text, "否");
+            FindListView(item.Text, "0");
+            TextValue(item.Text, "0");
             SumZt();
         }
 
@@ -274,9 +273,9 @@ namespace ZnClgl
             {
                 return;
             }
-            if (rowsCl[0]["sfkx"].ToString() != "是")
+            if (rowsCl[0]["yyzt"].ToString() != "1")
             {
-                SkqMess.Message(string.Format("桌台是{0}状态，不允许操作。", rowsCl[0]["sfkx"]));
+                SkqMess.Message(string.Format("桌台是{0}状态，不允许操作。", rowsCl[0]["yyzt"]));
                 return;
             }
             DataRow[] rows = memberBillMasterTable.Select(string.Format(" mc='{0}'", strMc[1]));
@@ -311,9 +310,9 @@ namespace ZnClgl
             {
                 return;
             }
-            if (rowsCl[0]["sfkx"].ToString() != "是")
+            if (rowsCl[0]["yyzt"].ToString() != "1")
             {
-                SkqMess.Message(string.Format("桌台是{0}状态，不允许操作。", rowsCl[0]["sfkx"]));
+                SkqMess.Message(string.Format("桌台是{0}状态，不允许操作。", rowsCl[0]["yyzt"]));
                 return;
             }
             var rows = memberBillMasterTable.Select(string.Format(" mc='{0}'", strMc[1]));
@@ -326,24 +325,25 @@ namespace ZnClgl
                 foreach (var row in rowsMx)
                 {
                     row["mc"] = rows[0]["mc"];
+                    _runsqlcommon.RunDataEdit(row);
                 }
                 _runsqlcommon.ExecuteNonQuery(string.Format("update ZnClZdhb set zxmc='{0}' where zxmc='{1}'", rows[0]["mc"].ToString().Replace("'", "''"), strMc[1].Replace("'", "''")));
                 rowsCl = roomDetailTable.Select(string.Format(" mc='{0}'", strMc[1]));
                 if (rowsCl.Length != 0)
                 {
-                    rowsCl[0]["sfkx"] = "否";
+                    rowsCl[0]["yyzt"] = "0";
                     _runsqlcommon.RunDataEdit(rowsCl[0]);
                 }
                 rowsCl = roomDetailTable.Select(string.Format(" mc='{0}'", rows[0]["mc"]));
                 if (rowsCl.Length != 0)
                 {
-                    rowsCl[0]["sfkx"] = "是";
+                    rowsCl[0]["yyzt"] = "1";
                     _runsqlcommon.RunDataEdit(rowsCl[0]);
                 }
-                FindListView(rows[0]["mc"].ToString(), "是");
-                TextValue(rows[0]["mc"].ToString(), "是");
-                FindListView(strMc[1], "否");
-                TextValue(strMc[1], "否");
+                FindListView(rows[0]["mc"].ToString(), "1");
+                TextValue(rows[0]["mc"].ToString(), "1");
+                FindListView(strMc[1], "0");
+                TextValue(strMc[1], "0");
                 SumZt();
             }
             frm.Dispose();

@@ -8,10 +8,8 @@ namespace ZnClgl
 
     using DataConversion = ZnDatabaseConnection.ZnPub.DataConversion;
     using DataPublic = ZnDatabaseConnection.ZnPub.DataPublic;
-    using RunRecordClass = ZnCommon.ZnClass.ZnMenuClass.RunRecordClass;
     using SkqExtensions;
     using ZnCommon.ZnClass;
-    using ZnTcProc.Render;
 
     /// <summary>
     /// 菜单主程序入口，配料子模块
@@ -28,7 +26,7 @@ namespace ZnClgl
             try
             {
                 // 设置程序集字符串
-                ZnPublibClbss.SetStringMess("STRING_MESS");
+                ZnPublicClass.SetStringMess("STRING_MESS");
 
                 // 设置未捕获异常的处理方式
                 Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);

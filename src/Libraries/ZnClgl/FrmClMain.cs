@@ -3,12 +3,10 @@ using System.Collections;
 using System.Data;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
-using C1.Win.C1FlexGrid.Util;
 using DevComponents.DotNetBar;
 using SkqExtensions;
 using ZnCommon.ZnClass;
 using ZnDatabaseConnection;
-using ZnDatabaseConnection.ZnOWC;
 using ZnDatabaseConnection.ZnPub;
 using ZnTcProc.D茶楼业务管理;
 using ZnTcProc.MyClass;
@@ -22,34 +20,6 @@ namespace ZnClgl
 {
     public partial class FrmClMain : Form
     {
-        private readonly RunSqlCommon _runsqlcommon;
-        private DataTable _dtSyList;  /*时优惠表*/
-        private DataTable roomMasterTable;  /*包房房价*/
-        private DataTable roomDetailTable;  /*房间明细*/
-        private DataTable holidayTable;
-        private DataTable productTable;
-        private DataTable memberBillMasterTable;
-        private DataTable memberBillDetailTable;
-        private readonly BindingSource memberBillBindingSource;
-        private Hashtable _hsTabContListView;
-
-        private DataTable staffTable;
-
-        private string strWeek;
-        private TabControl tabControl1;
-        private LabelX labelX2;
-        private TextBox textBox1;
-        private ImageList imageList1;
-        private ImageList imageList2;
-        private ImageList imageList3;
-        private Label DetailLabel1;
-        private Label DetailLabel2;
-        private Label DetailLabel3;
-        private Label DetailLabel4;
-        private Label DetailLabel5;
-        private Label DetailLabel6;
-        private Label DetailLabel7;
-        private TextBox textBox2;
 
 
         #region 计算分钟费用
@@ -144,7 +114,7 @@ namespace ZnClgl
         {
             if (e.KeyCode == Keys.Return)
             {
-                DataRow[] dr = roomDetailTable.Select(string.Format("FJmc = '{0}'", textBox1.Text.Trim().Replace("'", "''")));
+                DataRow[] dr = roomDetailTable.Select(string.Format("mc = '{0}'", textBox1.Text.Trim().Replace("'", "''")));
                 if (dr.Length > 0)
                 {
                     bool blFind = false;
@@ -161,7 +131,7 @@ namespace ZnClgl
                                     listView.Select();
                                     lv2.Selected = true;
                                     lv2.EnsureVisible();
-                                    TextValue(dr[0]["HYid"].ToString(), dr[0]["yyzt"].ToString());
+                                    TextValue(dr[0]["mc"].ToString(), dr[0]["yyzt"].ToString());
                                     blFind = true;
                                 }
                                 if (blFind) break;
@@ -228,7 +198,7 @@ namespace ZnClgl
                 return;
             }
 
-            DataRow[] dr = roomDetailTable.Select(string.Format("FJmc = '{0}'", strT1[1]));
+            DataRow[] dr = roomDetailTable.Select(string.Format("mc = '{0}'", strT1[1]));
             if (dr.Length == 0) return;
             if (dr[0]["yyzt"].ToString() != "0")
             {
@@ -240,7 +210,7 @@ namespace ZnClgl
 
             DataRow drHyGdzb = memberBillMasterTable.NewRow();
             drHyGdzb["HYid"] = dr[0]["HYid"];
-            drHyGdzb["FJmc"] = dr[0]["FJmc"];
+            drHyGdzb["mc"] = dr[0]["mc"];
             drHyGdzb["JfDjc"] = dr[0]["JfDjc"];
 
             DataRow[] drClFjzb = roomMasterTable.Select(string.Format("JBMC = '{0}'", dr[0]["HYid"]));
@@ -304,12 +274,12 @@ namespace ZnClgl
                 drHyGdzb["Syse"] = strSytz;
             }
 
-            string strF = string.Format("YmKzt = '{0}'", drHyGdzb["FJmc"]);
+            string strF = string.Format("mc = '{0}'", drHyGdzb["mc"]);
             memberBillBindingSource.Filter = strF;
 
             if (staffTable == null)
             {
-                staffTable = ZnCommon.ZnClass.MySql.GetDataTable("select mszdm as SPBM from PM_XTCZY where zt='1' order by px");
+                staffTable = ZnCommon.ZnClass.MySql.GetDataTable(Strtb_yg);
             }
             Frm顾客开单 frmGkkd = new Frm顾客开单(drHyGdzb, @"Czy_\w{2}_gksd", staffTable, _dtSyList){Owner = this};
             if (frmGkkd.ShowDialog() == DialogResult.OK)
@@ -319,7 +289,7 @@ namespace ZnClgl
                 _runsqlcommon.RunDataEdit(dr[0]);
 
                 AddRoomFee(drHyGdzb);
-                TextValue(dr[0]["HYid"].ToString(), "1");
+                TextValue(dr[0]["mc"].ToString(), "1");
                 SumZt();
                 if (frmGkkd.blAdd)
                 {
@@ -338,6 +308,7 @@ namespace ZnClgl
             {
                 DataRow drHyGdmx = memberBillDetailTable.NewRow();
                 drHyGdmx["Hysh"] = drHyGdzb["Hysh"];
+                drHyGdmx["mc"] = drHyGdzb["mc"];
                 drHyGdmx["bsl"] = 1;
                 drHyGdmx["Ysj"] = dSygc;
                 drHyGdmx["xsbz"] = 1;
@@ -355,6 +326,7 @@ namespace ZnClgl
             {
                 DataRow drHyGdmx = memberBillDetailTable.NewRow();
                 drHyGdmx["Hysh"] = drHyGdzb["Hysh"];
+                drHyGdmx["mc"] = drHyGdzb["mc"];
                 drHyGdmx["bsl"] = 1;
                 drHyGdmx["Ysj"] = dYfcje;
                 drHyGdmx["xsbz"] = 1;
@@ -384,6 +356,9 @@ namespace ZnClgl
                 drHyGdmx["lrrq"] = drHyGdzb["lrrq"];
                 drHyGdmx["czy"] = ZnPublicClass.StrCzy;
                 drHyGdmx["Flid"] = "carg";
+                drHyGdmx["mc"] = drHyGdzb["mc"];
+                drHyGdmx["ClMxBh"] = drHyGdzb["Id"];
+                drHyGdmx["KssjTime"] = drHyGdzb["KssjTime"];
                 DatarowJs(ref drHyGdmx);
                 memberBillDetailTable.Rows.Add(drHyGdmx);
                 drHyGdmx["xh"] = _runsqlcommon.RunDataAdd(drHyGdmx);
@@ -432,7 +407,7 @@ namespace ZnClgl
                 return;
             }
 
-            DataRow[] dr = roomDetailTable.Select(string.Format("FJmc = '{0}'", strT1[1]));
+            DataRow[] dr = roomDetailTable.Select(string.Format("mc = '{0}'", strT1[1]));
             if (dr.Length == 0) return;
             if (dr[0]["yyzt"].ToString() != "1")
             {
@@ -440,7 +415,7 @@ namespace ZnClgl
                 return;
             }
 
-            dr = memberBillMasterTable.Select(string.Format("YmKzt = '{0}'", strT1[1]));
+            dr = memberBillMasterTable.Select(string.Format("mc = '{0}'", strT1[1]));
             if (dr.Length > 0)
             {
                 var frmZjxf = new Frm增加消费(dr[0], productTable, memberBillDetailTable, roomDetailTable){Owner = this};

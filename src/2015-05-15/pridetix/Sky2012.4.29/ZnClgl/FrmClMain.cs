@@ -10,9 +10,7 @@ using ZnCommon.MyControl;
 using ZnDatabaseConnection;
 using ZnCommon.ZnClass;
 using ZnTcProc.MyForm;
-using ZnCommon.MyForm;
 using ZnDatabaseConnection.ZnPub;
-using ZnTcProc.D前台系统;
 using ZnTcProc.D商品管理;
 
 namespace ZnClgl
@@ -28,6 +26,7 @@ namespace ZnClgl
         private DataTable staffTable, tableParamTable;
         private string strWeek;
         private DataTable memberReservationTable;
+        private const string Strtb_yg = "select mszdm as SPBM from PM_XTCZY where zt='1' order by px"; //员工
         public FrmMain _frmMain;
 
         private System.ComponentModel.IContainer components = null;
@@ -154,7 +153,7 @@ namespace ZnClgl
             productTable = SpClass.GetJcYpxxbQtXs();
 
             memberBillMasterTable = MySql.GetDataTable("select * from Cl_Hyzdzb where ZdZt = '占用中'"); //获取会员挂单表
-            memberBillDetailTable = MySql.GetDataTable("select * from Cl_Hyzdmx where BId = 0"); //获取会员挂单明细
+            memberBillDetailTable = MySql.GetDataTable("select * from Cl_Hyzdmx where BId > 0"); //获取会员挂单明细
             memberBillBindingSource.DataSource = memberBillDetailTable;
             memberBillBindingSource.Sort = "LsId ASC";
             ZnCommon.ZnClass.MyC1GridClass.GetC1FlexGrid(myC1FlexGrid1, memberBillBindingSource, "Cl_Hyzdmx", new string[0]); //列表
@@ -228,7 +227,7 @@ namespace ZnClgl
                 string strSql = string.Format("LbId = {0}", dr["BId"]);
                 if (!string.IsNullOrEmpty(strZd))
                 {
-                    strSql += string.Format(" and ZdNo = '{0}'", strZd);
+                    strSql += string.Format(" and yyzt = '{0}'", strZd);
                 }
 
                 DataRow[] drA = roomDetailTable.Select(strSql);
@@ -249,10 +248,10 @@ namespace ZnClgl
                 for (int i = 0; i < drA.Length; i++)
                 {
                     DataRow dr = drA[i];
-                    ListViewItem item = new ListViewItem(dr[3].ToString())
+                    ListViewItem item = new ListViewItem(dr["mc"].ToString())
                     {
                         ImageIndex = 0,
-                        Tag = dr[24].ToString()
+                        Tag = dr["yyzt"].ToString()
                     };
 
                     //添加子项
@@ -260,7 +259,7 @@ namespace ZnClgl
                     {
                         item.SubItems.Add(dr[j].ToString());
                     }
-                    item.ImageIndex = GetListViewImageIndex(dr[24].ToString());
+                    item.ImageIndex = GetListViewImageIndex(dr["yyzt"].ToString());
                     lv.Items.Add(item);
                 }
             }
@@ -301,18 +300,18 @@ namespace ZnClgl
         /// </summary>
         private void TextValue(string strMc, string strTag)
         {
-            labelX2.Text = tabControl1.SelectedTab.Text + "," + strMc;
-            if (strTag == "占用中")
+            labelX2.Text = tabControl1.SelectedTab.Text + " " + strMc;
+            if (strTag == "1")
             {
-                DataRow[] drA = memberBillMasterTable.Select(string.Format("ClMc = '{0}' ", strMc)); //获取会员挂单
+                DataRow[] drA = memberBillMasterTable.Select(string.Format("mc = '{0}' ", strMc)); //获取会员挂单
                 if (drA.Length > 0)
                 {
                     DataRow dr = drA[0];
-                    AmountLabel.Text = "人均:" + (DataConversion.GetValueDecimal(dr["ClZdrs"]).ToString("D"));  //显示人均
+                    AmountLabel.Text = "人均:" + (DataConversion.GetValueDecimal(dr["ClZdrs"]).ToString("F0"));  //显示人均
                     DateTime dTime = DataConversion.GetValueDateTime(dr["KssjTime"]); //开始时间
                     StartTimeLabel.Text = dTime.ToString("D"); //开始时间
                     DurationLabel.Text = GetTimeJg(dTime); //计算时间间隔
-                    PaidLabel.Text = "总消费：" + DataConversion.GetValueDecimal(dr["ClZdje"]).ToString("D"); //总金额
+                    PaidLabel.Text = "总消费：" + DataConversion.GetValueDecimal(dr["ClZdje"]).ToString("F2"); //总金额
                     CodeLabel.Text = dr["FjmxLx"].ToString();
                 }
                 MxRef(strMc);
@@ -345,12 +344,12 @@ namespace ZnClgl
         {
             if (!string.IsNullOrEmpty(strMc))
             {
-                string strSql = string.Format("ClMc = '{0}' ", strMc);
+                string strSql = string.Format("mc = '{0}' ", strMc);
                 memberBillBindingSource.Filter = strSql;  //过滤
-                decimal sumJe = DataConversion.GetValueDecimal(memberBillDetailTable.Compute("SUM(ClHjje)", strSql));
-                decimal sumZJe = DataConversion.GetValueDecimal(memberBillDetailTable.Compute("SUM(ClHjzje)", strSql));
+                decimal sumJe = DataConversion.GetValueDecimal(memberBillDetailTable.Compute("SUM(Yfje)", strSql));
+                decimal sumZJe = DataConversion.GetValueDecimal(memberBillDetailTable.Compute("SUM(Ssje)", strSql));
                 labelX16.Text = string.Format("{0} : [消费累加：{1}] [账单总额：{2}]", strMc, sumJe, sumZJe);
-                TotalLabel.Text = "合计：" + sumZJe.ToString("D");
+                TotalLabel.Text = "合计：" + sumZJe.ToString("F2");
             }
         }
         #endregion
@@ -375,19 +374,19 @@ namespace ZnClgl
             int iIndex = 0;
             switch (strLx)
             {
-                case "未清洁":
+                case "8":
                     iIndex = 0;
                     break;
-                case "已清洁":
+                case "0":
                     iIndex = 1;
                     break;
-                case "占用中":
+                case "1":
                     iIndex = 2;
                     break;
-                case "预 订":
+                case "6":
                     iIndex = 3;
                     break;
-                case "停 用":
+                case "7":
                     iIndex = 4;
                     break;
             }
@@ -444,7 +443,7 @@ namespace ZnClgl
             string strSql = "1=1";
             if (!string.IsNullOrEmpty(str餐台号))
             {
-                strSql += string.Format(" and ClMc = {0}", str餐台号);
+                strSql += string.Format(" and mc = '{0}'", str餐台号);
             }
             if (memberBillMasterTable != null)
             {
@@ -467,12 +466,13 @@ namespace ZnClgl
                         else
                         {
                             drHyGdmx = AddRoomCharge(row);//没房价项就新增
+                            if (drHyGdmx == null) continue; //预付场金额不计时
                         }
 
                         if (DataConversion.GetValueBool(drHyGdmx["CzBz"])) //如果操作和明细的操作相符 当前项的折后价和原价全部清零
                         {
-                            drHyGdmx["ClHjje"] = 0;
-                            drHyGdmx["ClHjzje"] = 0;
+                            drHyGdmx["Yfje"] = 0;
+                            drHyGdmx["Ssje"] = 0;
                         }
                         else //操作和明细的操作不同则 计算
                         {
@@ -562,8 +562,8 @@ namespace ZnClgl
                             #endregion
 
                             //原价、折后价都给当前价格
-                            drHyGdmx["ClHjje"] = je;
-                            drHyGdmx["ClHjzje"] = je;
+                            drHyGdmx["Yfje"] = je;
+                            drHyGdmx["Ssje"] = je;
 
                             if (drHyGdmx != null && (DataConversion.GetValueInt(drHyGdmx["BId"]) != 0))
                             {

@@ -1,0 +1,197 @@
+using System.Drawing;
+using System.Windows.Forms;
+using DevComponents.DotNetBar;
+using ZnCommon.MyControl;
+using ZnClgl.Properties;
+
+namespace ZnClgl
+{
+    public partial class FrmClMain
+    {
+        #region Windows 窗体设计器生成的代码
+        private void InitializeComponent()
+        {
+            components = new System.ComponentModel.Container();
+            toolStrip1 = new ToolStrip { Dock = DockStyle.Top, ImageScalingSize = new Size(24, 24) };
+            B顾客开单 = new ToolStripButton("顾客开单");
+            B增加消费 = new ToolStripButton("增加消费");
+            B宾客结账 = new ToolStripButton("宾客结账");
+            toolStripSeparator1 = new ToolStripSeparator();
+            B吧台销售 = new ToolStripButton("吧台销售");
+            B预订管理 = new ToolStripButton("预订管理");
+            toolStripSeparator2 = new ToolStripSeparator();
+            B会员管理 = new ToolStripButton("会员管理");
+            B营业查询 = new ToolStripButton("营业查询");
+            B商品管理 = new ToolStripButton("商品管理");
+            B财务管理 = new ToolStripButton("财务管理");
+            toolStripSeparator3 = new ToolStripSeparator();
+            B系统设置 = new ToolStripButton("系统设置");
+            toolStripSeparator4 = new ToolStripSeparator();
+            B前台交班 = new ToolStripButton("前台交班");
+            contextMenuStrip1 = new ContextMenuStrip(components);
+            S宾客结账 = new ToolStripMenuItem("宾客结账");
+            S增加消费 = new ToolStripMenuItem("增加消费");
+            S顾客开单 = new ToolStripMenuItem("顾客开单");
+            M宾客预订 = new ToolStripMenuItem("宾客预订");
+            toolStripSeparator5 = new ToolStripSeparator();
+            B修改登记 = new ToolStripMenuItem("修改登记");
+            B更换餐台 = new ToolStripMenuItem("更换餐台");
+            B餐台状态 = new ToolStripMenuItem("餐台状态");
+            toolStripMenuItem6 = new ToolStripSeparator();
+            S合并账单 = new ToolStripMenuItem("合并账单");
+            toolStripMenuItem7 = new ToolStripSeparator();
+            B打印清单 = new ToolStripMenuItem("打印清单");
+            toolStripSeparator6 = new ToolStripSeparator();
+            M取消开单 = new ToolStripMenuItem("取消开单");
+            imageList1 = new ImageList(components) { ImageSize = new Size(48, 48), ColorDepth = ColorDepth.Depth24Bit };
+            imageList2 = new ImageList(components) { ImageSize = new Size(32, 32), ColorDepth = ColorDepth.Depth24Bit };
+            imageList3 = new ImageList(components) { ImageSize = new Size(16, 16), ColorDepth = ColorDepth.Depth24Bit };
+            timer1 = new Timer(components) { Interval = 1000, Enabled = true };
+            myPanel2 = new MyPanel { Dock = DockStyle.Fill };
+            tabControl1 = new DevComponents.DotNetBar.TabControl { Dock = DockStyle.Fill };
+            tabControlPanel1 = new TabControlPanel();
+            tabItem1 = new TabItem { Text = "大厅", AttachedControl = tabControlPanel1 };
+            tabControlPanel2 = new TabControlPanel();
+            tabItem2 = new TabItem { Text = "包房", AttachedControl = tabControlPanel2 };
+            expandableSplitter2 = new ExpandableSplitter { Dock = DockStyle.Bottom };
+            myPanel1 = new MyPanel { Dock = DockStyle.Bottom, Height = 210 };
+            labelX16 = new LabelX { Dock = DockStyle.Top, Height = 24, TextAlign = ContentAlignment.MiddleLeft, BackColor = Color.LightSteelBlue };
+            myC1FlexGrid1 = new MyC1FlexGrid { Dock = DockStyle.Fill };
+            expandableSplitter1 = new ExpandableSplitter { Dock = DockStyle.Right };
+            panel1 = new Panel { Dock = DockStyle.Right, Width = 280 };
+            panelEx4 = new PanelEx { Dock = DockStyle.Top, Height = 70 };
+            labelX15 = new LabelX { Text = "查找(F12)", Location = new Point(6, 10), Size = new Size(70, 20) };
+            textBox1 = new TextBox { Location = new Point(80, 7), Width = 190 };
+            buttonX1 = new ButtonX { Text = "全部", Location = new Point(6, 38), Size = new Size(60, 26) };
+            buttonX2 = new ButtonX { Text = "图标▼", Location = new Point(72, 38), Size = new Size(60, 26) };
+            buttonX3 = new ButtonX { Text = "状态▼", Location = new Point(138, 38), Size = new Size(60, 26) };
+            buttonX4 = new ButtonX { Text = "刷新", Location = new Point(204, 38), Size = new Size(60, 26) };
+            B大图标 = new ButtonItem { Text = "大图标" };
+            B中图标 = new ButtonItem { Text = "中图标" };
+            B小图标 = new ButtonItem { Text = "小图标" };
+            B显示可供 = new ButtonItem { Text = "显示可供" };
+            B显示占用 = new ButtonItem { Text = "显示占用" };
+            B显示预订 = new ButtonItem { Text = "显示预订" };
+            B显示脏台 = new ButtonItem { Text = "显示脏台" };
+            B显示停用 = new ButtonItem { Text = "显示停用" };
+            panelEx5 = new PanelEx { Dock = DockStyle.Bottom, Height = 30, BackColor = Color.Black, ForeColor = Color.Lime, Font = new Font(Font.FontFamily, 12f) };
+            tabControl2 = new DevComponents.DotNetBar.TabControl { Dock = DockStyle.Fill };
+            tabControlPanel3 = new TabControlPanel();
+            tabItem3 = new TabItem { Text = "包房信息", AttachedControl = tabControlPanel3 };
+            tabControlPanel4 = new TabControlPanel();
+            tabItem4 = new TabItem { Text = "备忘录", AttachedControl = tabControlPanel4 };
+            panelEx1 = new PanelEx { Dock = DockStyle.Top, Height = 32, BackColor = Color.LightSteelBlue };
+            labelX1 = new LabelX { Text = "当前：", Dock = DockStyle.Left, Width = 50, TextAlign = ContentAlignment.MiddleLeft };
+            labelX2 = new LabelX { Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleLeft, Font = new Font(Font, FontStyle.Bold) };
+            panelEx2 = new PanelEx { Dock = DockStyle.Fill };
+            labelX3 = new LabelX { Text = "人数", Location = new Point(8, 8), Size = new Size(70, 20) };
+            labelX4 = new LabelX { Text = "开始时间", Location = new Point(8, 32), Size = new Size(70, 20) };
+            labelX5 = new LabelX { Text = "已用时长", Location = new Point(8, 56), Size = new Size(70, 20) };
+            labelX6 = new LabelX { Text = "总消费", Location = new Point(8, 80), Size = new Size(70, 20) };
+            labelX7 = new LabelX { Text = "账单合计", Location = new Point(8, 104), Size = new Size(70, 20) };
+            labelX8 = new LabelX { Text = "计费类型", Location = new Point(8, 128), Size = new Size(70, 20) };
+            AmountLabel = new Label { Location = new Point(80, 8), Size = new Size(180, 20) };
+            StartTimeLabel = new Label { Location = new Point(80, 32), Size = new Size(180, 20) };
+            DurationLabel = new Label { Location = new Point(80, 56), Size = new Size(180, 20) };
+            PaidLabel = new Label { Location = new Point(80, 80), Size = new Size(180, 20) };
+            TotalLabel = new Label { Location = new Point(80, 104), Size = new Size(180, 20) };
+            CodeLabel = new Label { Location = new Point(80, 128), Size = new Size(180, 20) };
+            panelEx3 = new PanelEx { Dock = DockStyle.Bottom, Height = 185, BackColor = Color.WhiteSmoke };
+            labelX9 = new LabelX { Text = "总台数", Location = new Point(8, 8), Size = new Size(80, 20) };
+            labelX10 = new LabelX { Text = "可供", Location = new Point(8, 32), Size = new Size(80, 20) };
+            labelX11 = new LabelX { Text = "占用", Location = new Point(8, 56), Size = new Size(80, 20) };
+            labelX12 = new LabelX { Text = "预订", Location = new Point(8, 80), Size = new Size(80, 20) };
+            labelX13 = new LabelX { Text = "停用", Location = new Point(8, 104), Size = new Size(80, 20) };
+            labelX14 = new LabelX { Text = "脏台", Location = new Point(8, 128), Size = new Size(80, 20) };
+            labelX17 = new LabelX { Text = "占用率", Location = new Point(8, 152), Size = new Size(80, 20) };
+            DetailLabel1 = new Label { Location = new Point(100, 8), Size = new Size(100, 20) };
+            DetailLabel2 = new Label { Location = new Point(100, 32), Size = new Size(100, 20) };
+            DetailLabel3 = new Label { Location = new Point(100, 56), Size = new Size(100, 20) };
+            DetailLabel4 = new Label { Location = new Point(100, 80), Size = new Size(100, 20) };
+            DetailLabel5 = new Label { Location = new Point(100, 104), Size = new Size(100, 20) };
+            DetailLabel6 = new Label { Location = new Point(100, 128), Size = new Size(100, 20) };
+            DetailLabel7 = new Label { Location = new Point(100, 152), Size = new Size(100, 20) };
+            panel2 = new Panel { Dock = DockStyle.Fill };
+            mainBar = new Bar { Dock = DockStyle.Top };
+            buttonItem1 = new ButtonItem { Text = "插入时间" };
+            buttonItem2 = new ButtonItem { Text = "网络应用" };
+            buttonItem3 = new ButtonItem { Text = "清空" };
+            buttonItem4 = new ButtonItem { Text = "保存" };
+            textBox2 = new TextBox { Dock = DockStyle.Fill, Multiline = true, ScrollBars = ScrollBars.Vertical };
+
+            toolStrip1.Items.AddRange(new ToolStripItem[] { B顾客开单, B增加消费, B宾客结账, toolStripSeparator1, B吧台销售, B预订管理, toolStripSeparator2, B会员管理, B营业查询, B商品管理, B财务管理, toolStripSeparator3, B系统设置, toolStripSeparator4, B前台交班 });
+            contextMenuStrip1.Items.AddRange(new ToolStripItem[] { S宾客结账, S增加消费, S顾客开单, M宾客预订, toolStripSeparator5, B修改登记, B更换餐台, B餐台状态, toolStripMenuItem6, S合并账单, toolStripMenuItem7, B打印清单, toolStripSeparator6, M取消开单 });
+            foreach (ImageList il in new[] { imageList1, imageList2, imageList3 })
+            {
+                il.Images.AddRange(new Image[] { Resources.ImageTM, Resources.ImageTK, Resources.ImageTZ, Resources.ImageTD, Resources.ImageTT });
+            }
+            buttonX2.SubItems.AddRange(new ToolStripItem[] { B大图标, B中图标, B小图标 });
+            buttonX3.SubItems.AddRange(new ToolStripItem[] { B显示可供, B显示占用, B显示预订, B显示脏台, B显示停用 });
+            mainBar.Items.AddRange(new ToolStripItem[] { buttonItem1, buttonItem2, buttonItem3, buttonItem4 });
+            tabControl1.Tabs.Add(tabItem1);
+            tabControl1.Tabs.Add(tabItem2);
+            tabControl2.Tabs.Add(tabItem3);
+            tabControl2.Tabs.Add(tabItem4);
+            myPanel1.Controls.AddRange(new Control[] { myC1FlexGrid1, labelX16 });
+            myPanel2.Controls.AddRange(new Control[] { tabControl1, expandableSplitter2, myPanel1 });
+            panelEx4.Controls.AddRange(new Control[] { labelX15, textBox1, buttonX1, buttonX2, buttonX3, buttonX4 });
+            panelEx1.Controls.AddRange(new Control[] { labelX2, labelX1 });
+            panelEx2.Controls.AddRange(new Control[] { labelX3, labelX4, labelX5, labelX6, labelX7, labelX8, AmountLabel, StartTimeLabel, DurationLabel, PaidLabel, TotalLabel, CodeLabel });
+            panelEx3.Controls.AddRange(new Control[] { labelX9, labelX10, labelX11, labelX12, labelX13, labelX14, labelX17, DetailLabel1, DetailLabel2, DetailLabel3, DetailLabel4, DetailLabel5, DetailLabel6, DetailLabel7 });
+            tabControlPanel3.Controls.AddRange(new Control[] { panelEx2, panelEx1, panelEx3 });
+            panel2.Controls.AddRange(new Control[] { textBox2, mainBar });
+            tabControlPanel4.Controls.Add(panel2);
+            panel1.Controls.AddRange(new Control[] { tabControl2, panelEx4, panelEx5 });
+
+            B顾客开单.Click += B顾客开单Click;
+            B增加消费.Click += B增加消费Click;
+            B宾客结账.Click += B宾客结账Click;
+            B吧台销售.Click += B吧台销售Click;
+            B预订管理.Click += B预订管理Click;
+            B会员管理.Click += B会员管理Click;
+            B营业查询.Click += B营业查询Click;
+            B商品管理.Click += B商品管理Click;
+            B财务管理.Click += B财务管理Click;
+            B系统设置.Click += B系统设置Click;
+            B前台交班.Click += B前台交班Click;
+            S宾客结账.Click += B宾客结账Click;
+            S增加消费.Click += B增加消费Click;
+            S顾客开单.Click += B顾客开单Click;
+            M宾客预订.Click += B预订管理Click;
+            B修改登记.Click += B修改登记_Click;
+            B更换餐台.Click += B更换餐台_Click;
+            B餐台状态.Click += B餐台状态Click;
+            S合并账单.Click += 合并账单ToolStripMenuItemClick;
+            B打印清单.Click += B打印清单_Click;
+            M取消开单.Click += M取消开单Click;
+            buttonX1.Click += ButtonX1Click;
+            buttonX4.Click += ButtonX4Click;
+            B大图标.Click += B大图标Click;
+            B中图标.Click += B中图标Click;
+            B小图标.Click += B小图标Click;
+            B显示可供.Click += B显示可供Click;
+            B显示占用.Click += B显示占用Click;
+            B显示预订.Click += B显示预订Click;
+            B显示脏台.Click += B显示脏台Click;
+            B显示停用.Click += B显示停用Click;
+            buttonItem1.Click += ButtonItem1Click;
+            buttonItem2.Click += ButtonItem2Click;
+            buttonItem3.Click += ButtonItem3Click;
+            buttonItem4.Click += ButtonItem4Click;
+            textBox1.KeyDown += TextBox1KeyDown;
+            tabControl1.SelectedTabChanged += TabControl1SelectedTabChanged;
+            myC1FlexGrid1.OwnerDrawCell += myC1FlexGrid1_OwnerDrawCell;
+            myC1FlexGrid1.AfterDataRefresh += MyC1FlexGrid1AfterDataRefresh;
+            timer1.Tick += timer1_Tick;
+
+            ClientSize = new Size(1100, 700);
+            Controls.AddRange(new Control[] { myPanel2, expandableSplitter1, panel1, toolStrip1 });
+            KeyPreview = true;
+            Text = "前台管理";
+            Load += FrmClMainLoad;
+            Shown += FrmClMain_Shown;
+            KeyDown += FrmClMainKeyDown;
+        }
+        #endregion
+    }
+}
