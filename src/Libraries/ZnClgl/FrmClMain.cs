@@ -366,7 +366,7 @@ namespace ZnClgl
             return drHyGdmx;
         }
 
-        private void DatarowJs(ref DataRow drHyGdmx)
+        public static void DatarowJs(ref DataRow drHyGdmx)
         {
             drHyGdmx["Yfje"] = Math.Round(drHyGdmx["bsl"].GetValueDecimal() * drHyGdmx["Ysj"].GetValueDecimal(), 2);
             drHyGdmx["zhe"] = Math.Round(drHyGdmx["Yfje"].GetValueDecimal() * (1 - drHyGdmx["xsbz"].GetValueDecimal()), 2);

@@ -57,8 +57,8 @@ namespace ZnCommon.ZnClass
             {
                 c.ReadOnly = false;
                 c.AutoIncrement = true;
-                c.AutoIncrementSeed = -1;
                 c.AutoIncrementStep = -1;
+                c.AutoIncrementSeed = -1;
             }
             return dt;
         }
