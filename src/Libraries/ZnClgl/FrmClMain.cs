@@ -171,7 +171,7 @@ namespace ZnClgl
         {
             try
             {
-                System.Diagnostics.Process.Start("http://203.0.113.6:8080/app/");
+                System.Diagnostics.Process.Start(ZnClgl.Properties.Settings.Default.WebApp);
             }
             catch
             {
