@@ -140,6 +140,26 @@ public class BillTests
         Assert.Equal(1L, Scalar("select count(*) from Cl_Hyzdzb"));
     }
 
+    [Fact]
+    public void 吧台销售_实收不足拒绝_收款后记为结账记录()
+    {
+        FrmClMain main = Start();
+        var seen = Answer(f =>
+        {
+            Get<ComboBox>(f, "cbSp").SelectedIndex = 1;
+            Get<TextBox>(f, "txtSl").Text = "2";
+            f.Controls.OfType<Button>().First(b => b.Text == "添加").PerformClick();
+            Get<TextBox>(f, "txtSs").Text = "90";
+            Accept(f);
+            Get<TextBox>(f, "txtSs").Text = "100";
+            Accept(f);
+        }, Ok);
+        Click(main, "B吧台销售");
+        Assert.Equal(new[] { "吧台销售", "实收金额不足！" }, seen);
+        Assert.Equal(new object[] { "吧台", 96m, 100m }, Row("select mc, je, ssje from ZnClJzjl").ItemArray);
+        Assert.Equal(2L, Scalar("select count(*) from Cl_Hyzdmx"));
+    }
+
     private static DataRow Row(string sql)
     {
         return ZnCommon.ZnClass.MySql.GetDataTable(sql).Rows[0];

@@ -1,5 +1,10 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
 using ZnClgl;
@@ -35,6 +40,49 @@ public class BoardTests
         });
         Assert.Equal(DialogResult.Cancel, login.ShowDialog());
         Assert.Contains("密码错误！", seen);
+    }
+
+    [Fact]
+    public void 数据库不通提示_未处理异常经邮件报告()
+    {
+        ResetDb();
+        ZnCommon.ZnClass.ZnPublicClass.StringMess = "Server=localhost;Port=1;Database=zncl";
+        var seen = Answer();
+        Assert.False(new ZnDatabaseConnection.RunSqlCommon().IsDataConnection());
+        var smtp = new TcpListener(IPAddress.Loopback, 25);
+        smtp.Start();
+        Task<string> mail = Task.Run(() =>
+        {
+            using (TcpClient c = smtp.AcceptTcpClient())
+            {
+                var r = new StreamReader(c.GetStream());
+                var w = new StreamWriter(c.GetStream()) { AutoFlush = true, NewLine = "\r\n" };
+                string body = "";
+                bool data = false;
+                w.WriteLine("220 zncl");
+                for (string l = r.ReadLine(); l != null && !l.StartsWith("QUIT"); l = r.ReadLine())
+                {
+                    body += l + "\n";
+                    if (l.StartsWith("DATA"))
+                    {
+                        data = true;
+                        w.WriteLine("354 go");
+                    }
+                    else if (!data || l == ".")
+                    {
+                        data = false;
+                        w.WriteLine("250 ok");
+                    }
+                }
+                w.WriteLine("221 bye");
+                return body;
+            }
+        });
+        ZnCommon.ZnClass.ZnMenuClass.ApplicationThreadException(null, new ThreadExceptionEventArgs(new InvalidOperationException("boom")));
+        smtp.Stop();
+        Assert.Contains("System.InvalidOperationException: boom", mail.Result);
+        Assert.StartsWith("数据库连接失败", seen[0]);
+        Assert.Equal("boom", seen[1]);
     }
 
     [Fact]
