@@ -155,7 +155,7 @@ namespace ZnClgl
         private ListViewItem GetListViewItem()
         {
             ListViewItem item = null;
-            var lv = contextMenuStrip1.SourceControl as ListView; //获取当前操作窗体            
+            var lv = contextMenuStrip1.SourceControl as ListView ?? tabControl1.SelectedTab.AttachedControl.Controls[0] as ListView; //获取当前操作窗体            
             if (lv != null && lv.SelectedItems.Count > 0)
             {
                 item = lv.SelectedItems[0];
@@ -327,7 +327,8 @@ namespace ZnClgl
                     row["mc"] = rows[0]["mc"];
                     _runsqlcommon.RunDataEdit(row);
                 }
-                _runsqlcommon.ExecuteNonQuery(string.Format("update ZnClZdhb set zxmc='{0}' where zxmc='{1}'", rows[0]["mc"].ToString().Replace("'", "''"), strMc[1].Replace("'", "''")));
+                _runsqlcommon.ExecuteNonQuery(string.Format("update ZnClZdhb set zxmc=if(zxmc='{1}','{0}',zxmc), ymmc=if(ymmc='{1}','{0}',ymmc)", rows[0]["mc"].ToString().Replace("'", "''"), strMc[1].Replace("'", "''")));
+                tableParamTable = ZnCommon.ZnClass.MySql.GetDataTable(SkyConst.SqlClZdhb);
                 rowsCl = roomDetailTable.Select(string.Format(" mc='{0}'", strMc[1]));
                 if (rowsCl.Length != 0)
                 {
