@@ -169,7 +169,7 @@ namespace ZnCommon.ZnClass
                 }
                 e.HasMorePages = iRow < grid.Rows.Count;
             };
-            using (PrintPreviewDialog dlg = new PrintPreviewDialog { Document = doc })
+            using (PrintPreviewDialog dlg = new PrintPreviewDialog { Document = doc, ClientSize = new Size(800, 600) })
             {
                 dlg.ShowDialog();
             }
