@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using SkqExtensions;
+using ZnClgl;
 using ZnCommon.ZnClass;
 using ZnDatabaseConnection;
 
@@ -19,6 +20,7 @@ namespace ZnTcProc.D茶楼业务管理
         private readonly DataTable _rooms;
         private readonly string _ckmc;
         private readonly string[] _mc;
+        private readonly string _strMcIn;
         private readonly Label lblZe = new Label { Location = new Point(12, 322), AutoSize = true, Font = new Font(SystemFonts.DefaultFont.FontFamily, 12f) };
         private readonly TextBox txtSs = new TextBox { Location = new Point(230, 320), Width = 90 };
         private readonly Label lblZl = new Label { Location = new Point(330, 323), AutoSize = true };
@@ -29,7 +31,8 @@ namespace ZnTcProc.D茶楼业务管理
             _rooms = rooms;
             _ckmc = ckmc;
             _mc = MySql.GetDataTable(string.Format("select ymmc from ZnClZdhb where zxmc = '{0}'", bill["mc"])).Rows.Cast<DataRow>().Select(r => r[0].ToString()).Prepend(bill["mc"].ToString()).ToArray();
-            _dvMx = new DataView(lines, string.Format("mc in ('{0}')", string.Join("','", _mc)), "mc, LsId", DataViewRowState.CurrentRows);
+            _strMcIn = string.Format("mc in ('{0}')", string.Join("','", _mc));
+            _dvMx = new DataView(lines, _strMcIn, "mc, LsId", DataViewRowState.CurrentRows);
             Button bOk = new Button { Text = "结账", Location = new Point(420, 318) };
             bOk.Click += BOkClick;
             txtSs.TextChanged += (s, e) => lblZl.Text = "找零：" + (txtSs.Text.GetValueDecimal() - Ze).ToString("F2");
@@ -74,20 +77,14 @@ namespace ZnTcProc.D茶楼业务管理
             sql.RunDataAdd(dr);
             if (_rooms != null)
             {
-                foreach (DataRow r in _rooms.Select(string.Format("mc in ('{0}')", string.Join("','", _mc))))
+                foreach (DataRow r in _rooms.Select(_strMcIn))
                 {
                     r["yyzt"] = "0";
                     sql.RunDataEdit(r);
                 }
-                foreach (string mc in _mc.Skip(1)) //并入台的挂单与明细
+                foreach (string mc in _mc.Skip(1)) //并入台的挂单、明细与合并
                 {
-                    string strWhere = string.Format("mc = '{0}'", mc);
-                    foreach (DataRow r in _bill.Table.Select(strWhere).Concat(_dvMx.Table.Select(strWhere)))
-                    {
-                        r.Table.Rows.Remove(r);
-                    }
-                    sql.RunDataDel(_bill.Table.TableName, strWhere);
-                    sql.RunDataDel(_dvMx.Table.TableName, strWhere);
+                    ((FrmClMain)Owner).DelData(mc);
                 }
             }
             DialogResult = DialogResult.OK;
