@@ -8,11 +8,6 @@ using static TestApp;
 
 public class BillTests
 {
-    private static void Accept(Form f)
-    {
-        ((Button)f.AcceptButton).PerformClick();
-    }
-
     [Fact]
     public void 空台开单_人数为0拒绝_开单后转增加消费()
     {

@@ -34,7 +34,7 @@ public class BoardTests
         var seen = Answer(f =>
         {
             Get<TextBox>(f, "txtMm").Text = "000";
-            ((Button)f.AcceptButton).PerformClick();
+            Accept(f);
             Assert.True(f.Visible);
             f.Close();
         });

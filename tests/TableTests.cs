@@ -6,13 +6,11 @@ using static TestApp;
 
 public class TableTests
 {
-    private static void 确定(Form f) => ((Button)f.AcceptButton).PerformClick();
-
     [Fact]
     public void 更换餐台_账单明细合并移到空台()
     {
         FrmClMain main = Start(sql: "insert into ZnClZdhb (zxmc, ymmc) values ('A02', 'B01')");
-        Answer(f => { Get<ListBox>(f, "lbMc").Text = "C01"; 确定(f); });
+        Answer(f => { Get<ListBox>(f, "lbMc").Text = "C01"; Accept(f); });
         Menu(main, "A02", "B更换餐台");
         Assert.Equal(new[] { "0", "1" }, new[] { Item(main, "A02").Tag, Item(main, "C01").Tag });
         Assert.Equal("0,1", Scalar("select group_concat(yyzt order by mc) from ZnClTable where mc in ('A02', 'C01')"));
@@ -38,7 +36,7 @@ public class TableTests
     {
         FrmClMain main = Start(sql: "insert into Cl_Hyzdzb (mc, ZdZt) values ('B01', '占用中'), ('C01', '占用中'); update ZnClTable set yyzt = '1' where mc in ('B01', 'C01'); insert into ZnClZdhb (zxmc, ymmc) values ('A02', 'C01')");
         object[] mcs = null;
-        Answer(f => { var lb = Get<ListBox>(f, "lbMc"); mcs = lb.Items.Cast<object>().ToArray(); lb.SelectedIndex = 0; 确定(f); });
+        Answer(f => { var lb = Get<ListBox>(f, "lbMc"); mcs = lb.Items.Cast<object>().ToArray(); lb.SelectedIndex = 0; Accept(f); });
         Menu(main, "A02", "S合并账单");
         Assert.Equal(new object[] { "B01" }, mcs);
         Assert.Equal("A02 B01", Scalar("select concat_ws(' ', zxmc, ymmc) from ZnClZdhb where BId = 2"));
@@ -49,7 +47,7 @@ public class TableTests
     public void 餐台状态_脏台设为可供()
     {
         FrmClMain main = Start();
-        Answer(f => { Get<ComboBox>(f, "cbZt").SelectedIndex = 0; 确定(f); });
+        Answer(f => { Get<ComboBox>(f, "cbZt").SelectedIndex = 0; Accept(f); });
         Menu(main, "A03", "B餐台状态");
         Assert.Equal(new object[] { "0", 1 }, new[] { Item(main, "A03").Tag, Item(main, "A03").ImageIndex });
         Assert.Equal("0", Scalar("select yyzt from ZnClTable where mc = 'A03'"));
@@ -69,7 +67,7 @@ public class TableTests
     public void 修改登记_改人数后保存()
     {
         FrmClMain main = Start();
-        Answer(f => { Get<TextBox>(f, "txtRs").Text = "5"; 确定(f); });
+        Answer(f => { Get<TextBox>(f, "txtRs").Text = "5"; Accept(f); });
         Menu(main, "A02", "B修改登记");
         Assert.Equal(5, Scalar("select ClZdrs from Cl_Hyzdzb where mc = 'A02'"));
     }
@@ -83,7 +81,7 @@ public class TableTests
         foreach (string m in items) Click(main, m);
         foreach (string m in items) Menu(main, "A01", m);
         Assert.Equal(Enumerable.Repeat("请选择桌号。", 4).Concat(new[] { "桌台是0状态，不允许操作。", "桌台是0状态，不允许操作。", "该桌台未开单，去开单合并账单。", "该桌台未开单，去开单合并账单。" }), seen);
-        seen = Answer(f => { Get<ComboBox>(f, "cbZt").SelectedIndex = 0; 确定(f); f.Close(); });
+        seen = Answer(f => { Get<ComboBox>(f, "cbZt").SelectedIndex = 0; Accept(f); f.Close(); });
         Menu(main, "A02", "B餐台状态");
         Assert.Equal(new[] { "餐台状态", "该桌台已开单，不能更改状态。" }, seen);
         Assert.Equal(new object[] { "0", "1" }, new[] { Item(main, "A01").Tag, Item(main, "A02").Tag });

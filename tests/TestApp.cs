@@ -45,7 +45,7 @@ public static class TestApp
         {
             Get<ComboBox>(f, "cbCzy").SelectedIndex = iCzy;
             Get<TextBox>(f, "txtMm").Text = strMm;
-            ((Button)f.AcceptButton).PerformClick();
+            Accept(f);
         });
         Assert.Equal(DialogResult.OK, new FrmLogin().ShowDialog());
         _main = new FrmMain("ZnClgl.FrmClMain");
@@ -88,6 +88,14 @@ public static class TestApp
     }
 
     public static readonly Action<Form> Ok = f => f.DialogResult = DialogResult.OK;
+
+    /// <summary>
+    /// 点击对话框的确定按钮
+    /// </summary>
+    public static void Accept(Form f)
+    {
+        ((Button)f.AcceptButton).PerformClick();
+    }
 
     public static T Get<T>(object o, string name)
     {
