@@ -117,7 +117,7 @@ public class BillTests
         Assert.Equal(new object[] { "A02,B01", total, total + 2 }, Row("select mc, je, ssje from ZnClJzjl").ItemArray);
         Assert.Equal(new object[] { "0", "0" }, Rows("select yyzt from ZnClTable where mc in ('A02', 'B01')"));
         Assert.Empty(Rows("select Id from Cl_Hyzdzb union all select BId from Cl_Hyzdmx union all select BId from ZnClZdhb"));
-        Assert.Equal("0", Item(main, "A02").Tag);
+        Assert.Equal(new object[] { "0", "0" }, new[] { Item(main, "A02").Tag, Item(main, "B01").Tag });
     }
 
     [Fact]

@@ -67,9 +67,15 @@ public class TableTests
     public void 修改登记_改人数后保存()
     {
         FrmClMain main = Start();
-        Answer(f => { Get<TextBox>(f, "txtRs").Text = "5"; Accept(f); });
+        Select(main, "A02");
+        string total = Get<Label>(main, "TotalLabel").Text;
+        Answer(f => { Get<TextBox>(f, "txtRs").Text = "5"; Accept(f); }, f => { Get<TextBox>(f, "txtYfcje").Text = "50"; Accept(f); });
         Menu(main, "A02", "B修改登记");
         Assert.Equal(5, Scalar("select ClZdrs from Cl_Hyzdzb where mc = 'A02'"));
+        Assert.Equal(new object[] { "人均:5", total, 2L }, new object[] { Get<Label>(main, "AmountLabel").Text, Get<Label>(main, "TotalLabel").Text, Scalar("select count(*) from Cl_Hyzdmx") });
+        Menu(main, "A02", "B修改登记");
+        Assert.Equal("茶水 38.00,jf 50.00", Scalar("select group_concat(concat_ws(' ', Flid, Ssje) order by BId) from Cl_Hyzdmx"));
+        Assert.Equal(2, Get<System.Data.DataTable>(main, "memberBillDetailTable").Rows.Count);
     }
 
     [Fact]

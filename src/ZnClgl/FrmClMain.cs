@@ -289,8 +289,16 @@ namespace ZnClgl
 
             if (frm.ShowDialog() == DialogResult.OK)
             {
+                var condition = string.Format(" mc='{0}' and (Flid='jf' or (Flid='carg' and ClMxBh='{1}'))", strMc[1], rows[0]["Id"]);
+                foreach (var row in memberBillDetailTable.Select(condition))
+                {
+                    memberBillDetailTable.Rows.Remove(row);
+                }
+                _runsqlcommon.RunDataDel(memberBillDetailTable.TableName, condition);
                 AddRoomFee(rows[0]);
+                CalculateRoomCharges(DateTime.Now, strMc[1]);
                 SumZt();
+                TextValue(strMc[1], "1");
             }
             frm.Dispose();
         }

@@ -375,7 +375,7 @@ namespace ZnClgl
         }
 
 
-        private void FindListView(string strMc, string strZt)
+        internal void FindListView(string strMc, string strZt)
         {
             foreach (object v1 in _hsTabContListView.Keys)
             {

@@ -16,7 +16,7 @@ namespace ZnTcProc.D茶楼业务管理
         public Frm前台销售(DataTable bills, DataTable products, DataTable lines, string ckmc, DataTable syList)
             : base(NewSale(bills), lines.Clone(), syList, null, ckmc, "吧台销售", products)
         {
-            cbSp.Location = new Point(150, 8);
+            cbSp.Location = new Point(100, 8);
             Button bAdd = new Button { Text = "添加", Location = new Point(360, 6) };
             bAdd.Click += (s, e) =>
             {

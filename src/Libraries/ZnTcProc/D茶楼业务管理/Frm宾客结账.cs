@@ -85,6 +85,7 @@ namespace ZnTcProc.D茶楼业务管理
                 foreach (string mc in _mc.Skip(1)) //并入台的挂单、明细与合并
                 {
                     ((FrmClMain)Owner).DelData(mc);
+                    ((FrmClMain)Owner).FindListView(mc, "0");
                 }
             }
             DialogResult = DialogResult.OK;
