@@ -91,6 +91,10 @@ public class BillTests
         Assert.Equal(123.96m, charge());
         type["Zhjm"] = true;
         Assert.Equal(123m, charge());
+        type["Fum"] = "11:00,17:59,1,41.3"; //10、11 点不在任何时段，12:00 起 5 个 15 分钟
+        Get<BindingSource>(main, "memberBillBindingSource").RaiseListChangedEvents = false;
+        Assert.True(System.Threading.Tasks.Task.Run(charge).Wait(5000));
+        Assert.Equal(51m, line["Yfje"]);
     }
 
     [Fact]

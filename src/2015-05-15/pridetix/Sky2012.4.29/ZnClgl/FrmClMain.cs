@@ -538,6 +538,10 @@ namespace ZnClgl
                                         AddHourFee(ref dtTimeKssj, ref je, strSm);
                                     }
                                 }
+                                else //不在任何时段不计费，跳到下一整点
+                                {
+                                    dtTimeKssj = dtTimeKssj.Date.AddHours(dtTimeKssj.Hour + 1);
+                                }
 
                             }
                             #endregion
