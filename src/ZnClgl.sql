@@ -8,7 +8,7 @@ GRANT ALL ON zncl.* TO 'zncl'@'localhost';
 USE zncl;
 SET NAMES utf8mb4;
 
-CREATE TABLE PM_XTCZY (Id INT AUTO_INCREMENT PRIMARY KEY, mszdm VARCHAR(2), czymc VARCHAR(20), mm VARCHAR(20), zt CHAR(1) DEFAULT '1', px INT DEFAULT 0, qx VARCHAR(500) DEFAULT '');
+CREATE TABLE PM_XTCZY (Id INT AUTO_INCREMENT PRIMARY KEY, mszdm VARCHAR(2), czymc VARCHAR(20), mm VARCHAR(80), zt CHAR(1) DEFAULT '1', px INT DEFAULT 0, qx VARCHAR(500) DEFAULT '');
 CREATE TABLE Sy_List (Id INT AUTO_INCREMENT PRIMARY KEY, BId INT, Sbmc VARCHAR(1000) DEFAULT '', EJXH VARCHAR(50), EJBM VARCHAR(500) DEFAULT '');
 CREATE TABLE ZnClArea (BId INT AUTO_INCREMENT PRIMARY KEY, LbMc VARCHAR(20), JBMC VARCHAR(20), fjjg DECIMAL(10,2) DEFAULT 0, sybzfz VARCHAR(20) DEFAULT '', sybzzl VARCHAR(20) DEFAULT '', sybzfz2 VARCHAR(20) DEFAULT '', DjcYh VARCHAR(20) DEFAULT '');
 CREATE TABLE ZnClTable (BId INT AUTO_INCREMENT PRIMARY KEY, LbId INT, mc VARCHAR(20), HYid VARCHAR(20), JfDjc INT DEFAULT 1, yyzt CHAR(1) DEFAULT '0', px INT DEFAULT 0);
@@ -24,8 +24,8 @@ CREATE TABLE ZnHyxx (Id INT AUTO_INCREMENT PRIMARY KEY, kh VARCHAR(20), xm VARCH
 CREATE TABLE ZnCwzz (Id INT AUTO_INCREMENT PRIMARY KEY, rq DATE, xm VARCHAR(40), sr DECIMAL(10,2) DEFAULT 0, zc DECIMAL(10,2) DEFAULT 0, bz VARCHAR(100) DEFAULT '');
 
 INSERT INTO PM_XTCZY (mszdm, czymc, mm, px, qx) VALUES
-('01', '管理员', '123', 1, '顾客开单,增加消费,宾客结账,吧台销售,预订管理,会员管理,营业查询,商品管理,财务管理,系统设置,前台交班,宾客预订,修改登记,更换餐台,餐台状态,合并账单,打印清单,取消开单'),
-('02', '收银员', '456', 2, '顾客开单,增加消费,宾客结账,吧台销售,预订管理,会员管理,营业查询,前台交班,宾客预订,修改登记,更换餐台,餐台状态,合并账单,打印清单');
+('01', '管理员', 'I1UZA3B3yKOxjz7YSezVAg==:ucxRnMq0fj2KskEQsqfjbWXCtbWTyxz1yjWwi7yLvdI=', 1, '顾客开单,增加消费,宾客结账,吧台销售,预订管理,会员管理,营业查询,商品管理,财务管理,系统设置,前台交班,宾客预订,修改登记,更换餐台,餐台状态,合并账单,打印清单,取消开单'),
+('02', '收银员', '1AAbuwDfmjb+qQwvHKtCRA==:nza9daTzWk7Eb5R1X0n70Mz8+xvAerQyQaCenCetQ74=', 2, '顾客开单,增加消费,宾客结账,吧台销售,预订管理,会员管理,营业查询,前台交班,宾客预订,修改登记,更换餐台,餐台状态,合并账单,打印清单');
 INSERT INTO Sy_List (BId, Sbmc, EJXH, EJBM) VALUES (0, '欢迎光临', 'Czy_01_syyhsj', ''),
 (1, '节假日', 'sybzfz', CONCAT('1,', CURDATE() - INTERVAL 1 DAY, ';2,2027-01-01')), (2, '星期', 'sybzzl', '星期六,星期日|星期五');
 INSERT INTO ZnClArea (LbMc, JBMC, fjjg, sybzfz, sybzzl, DjcYh) VALUES ('大厅', '大厅价', 0, '', '', 'T1'), ('包房', '包房价', 20, 'T3', 'T3', 'T2'), ('茶室', '茶室价', 10, '', '', '');

@@ -95,12 +95,16 @@ public class ModuleTests
             Dt(f, 1).Rows.Add(null, 3, "C03", "茶室价", 1, "0", 3);
             DataRow dr = Dt(f, 3).Rows[0];
             dr["qx"] = dr["qx"].ToString().Replace("营业查询,", "");
+            Dt(f, 3).Rows[1]["mm"] = "789";
             Save(f);
             f.Close();
         });
         Click(main, "B系统设置");
         Assert.Equal(1, Item(main, "C03").ImageIndex);
         Assert.False(Get<ToolStripItem>(main, "B营业查询").Enabled);
+        Assert.NotEqual("789", Scalar("select mm from PM_XTCZY where mszdm = '02'")); //新密码只存散列，仍可登录
+        Answer(f => { Get<ComboBox>(f, "cbCzy").SelectedIndex = 1; Get<TextBox>(f, "txtMm").Text = "789"; Accept(f); });
+        Assert.Equal(DialogResult.OK, new ZnTcProc.MyForm.FrmLogin().ShowDialog());
     }
 
     [Fact]

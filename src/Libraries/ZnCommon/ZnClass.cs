@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.Linq;
 using System.Net.Mail;
+using System.Security.Cryptography;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
@@ -31,6 +32,26 @@ namespace ZnCommon.ZnClass
         public static void SetStringMess(string strName)
         {
             StringMess = ConfigurationManager.ConnectionStrings[strName].ConnectionString;
+        }
+
+        /// <summary>
+        /// 密码的加盐散列（PBKDF2），存为"盐:散列"；strHash 为已存的散列时用其盐，为空时取新盐
+        /// </summary>
+        public static string HashMm(string strMm, string strHash)
+        {
+            byte[] salt = new byte[16];
+            if (string.IsNullOrEmpty(strHash))
+            {
+                new RNGCryptoServiceProvider().GetBytes(salt);
+            }
+            else
+            {
+                salt = Convert.FromBase64String(strHash.Split(':')[0]);
+            }
+            using (Rfc2898DeriveBytes kdf = new Rfc2898DeriveBytes(strMm, salt, 10000, HashAlgorithmName.SHA256))
+            {
+                return Convert.ToBase64String(salt) + ":" + Convert.ToBase64String(kdf.GetBytes(32));
+            }
         }
     }
 

@@ -33,7 +33,7 @@ namespace ZnTcProc.MyForm
         private void BOkClick(object sender, EventArgs e)
         {
             DataRowView dr = (DataRowView)cbCzy.SelectedItem;
-            if (dr == null || dr["mm"].ToString() != txtMm.Text)
+            if (dr == null || dr["mm"].ToString() != ZnPublicClass.HashMm(txtMm.Text, dr["mm"].ToString()))
             {
                 SkqMess.Message("密码错误！");
                 txtMm.Focus();

@@ -1,3 +1,4 @@
+using System.Data;
 using ZnCommon.MyForm;
 using ZnCommon.ZnClass;
 
@@ -10,6 +11,18 @@ namespace ZnTcProc.D系统设置
     {
         public Frm系统设置() : base("系统设置", new[] { "区域", "房间", "计费类型", "操作员" }, SkyConst.SqlClArea, SkyConst.SqlClTable, SkyConst.SqlClFjf, "select * from PM_XTCZY order by px")
         {
+        }
+
+        protected override void Save()
+        {
+            foreach (DataRow dr in dts[3].Select("", "", DataViewRowState.Added | DataViewRowState.ModifiedCurrent))
+            {
+                if (dr.RowState == DataRowState.Added || !Equals(dr["mm"], dr["mm", DataRowVersion.Original])) //密码只存散列
+                {
+                    dr["mm"] = ZnPublicClass.HashMm(dr["mm"].ToString(), null);
+                }
+            }
+            base.Save();
         }
     }
 }
