@@ -56,11 +56,22 @@ public class TableTests
     [Fact]
     public void 打印清单_显示打印预览()
     {
-        FrmClMain main = Start();
-        Form shown = null;
-        Answer(f => { shown = f; f.Close(); });
+        FrmClMain main = Start(sql: "insert into Cl_Hyzdmx (mc, Flid) select 'A02', '茶水' from seq_1_to_45");
+        var pages = new int[2];
+        Answer(f =>
+        {
+            var doc = ((PrintPreviewDialog)f).Document; //预览后再打印，仍是两页
+            for (int i = 0; i < 2; i++)
+            {
+                var c = new System.Drawing.Printing.PreviewPrintController();
+                doc.PrintController = c;
+                doc.Print();
+                pages[i] = c.GetPreviewPageInfo().Length;
+            }
+            f.Close();
+        });
         Menu(main, "A02", "B打印清单");
-        Assert.IsType<PrintPreviewDialog>(shown);
+        Assert.Equal(new[] { 2, 2 }, pages);
     }
 
     [Fact]

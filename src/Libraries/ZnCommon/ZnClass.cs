@@ -177,6 +177,7 @@ namespace ZnCommon.ZnClass
         {
             int iRow = 0;
             PrintDocument doc = new PrintDocument();
+            doc.BeginPrint += (s, e) => iRow = 0; //预览后再打印从首行起
             doc.PrintPage += (s, e) =>
             {
                 Font font = grid.Font;
