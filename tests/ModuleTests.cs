@@ -84,6 +84,10 @@ public class ModuleTests
         Click(main, "B财务管理");
         Assert.Equal("余额：200.00", s);
         Assert.Equal(2L, Scalar("select count(*) from ZnCwzz"));
+        using (var m = new ZnTcProc.MyForm.FrmMain("ZnTcProc.D账务管理.Frm财务管理")) //按名称承载无参构造的模块窗体
+        {
+            Assert.IsType<ZnTcProc.D账务管理.Frm财务管理>(m.Controls[0]);
+        }
     }
 
     [Fact]

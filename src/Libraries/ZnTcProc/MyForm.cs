@@ -54,7 +54,8 @@ namespace ZnTcProc.MyForm
             Text = "茶楼前台管理 - 操作员 " + ZnPublicClass.StrCzy;
             ClientSize = new Size(1100, 720);
             StartPosition = FormStartPosition.CenterScreen;
-            Form frm = (Form)Activator.CreateInstance(Type.GetType(strForm), this);
+            Type t = Type.GetType(strForm);
+            Form frm = (Form)(t.GetConstructor(new[] { typeof(FrmMain) }) == null ? Activator.CreateInstance(t) : Activator.CreateInstance(t, this)); //模块窗体多为无参构造
             frm.TopLevel = false;
             frm.FormBorderStyle = FormBorderStyle.None;
             frm.Dock = DockStyle.Fill;
