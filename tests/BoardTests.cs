@@ -109,6 +109,7 @@ public class BoardTests
         Assert.Equal("大厅 A02", Get<Label>(main, "labelX2").Text);
         Assert.Equal("人均:2", Get<Label>(main, "AmountLabel").Text);
         Assert.Equal("T1", Get<Label>(main, "CodeLabel").Text);
+        Assert.Equal("25小时0分钟", Call(main, "GetTimeJg", DateTime.Now.AddHours(-25))); //过夜不丢整天
         Assert.Equal(2, Get<DataGridView>(main, "myC1FlexGrid1").Rows.Count);
         Assert.StartsWith("A02 : [消费累加：", Get<Label>(main, "labelX16").Text);
         Select(main, "B01");

@@ -364,7 +364,7 @@ namespace ZnClgl
             TimeSpan t2 = new TimeSpan(DateTime.Now.Ticks);
             TimeSpan t3 = t2.Subtract(t1).Duration();
 
-            return t3.Hours + "小时" + t3.Minutes + "分钟";
+            return (int)t3.TotalHours + "小时" + t3.Minutes + "分钟";
         }
         #endregion
         #region 图片列表索引
