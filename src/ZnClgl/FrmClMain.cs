@@ -15,6 +15,9 @@ using ZnTcProc.D商品管理;
 
 namespace ZnClgl
 {
+    /// <summary> 菜单主页面
+    /// ZnClgl.FrmClMain
+    /// </summary>
     public partial class FrmClMain : Form
     {
         private readonly RunSqlCommon _runsqlcommon = new RunSqlCommon();
