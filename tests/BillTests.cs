@@ -30,7 +30,7 @@ public class BillTests
         Assert.Equal(bill["Syse"], bill["FjmxLx"]);
         Assert.Equal(20m, Scalar("select Ssje from Cl_Hyzdmx where mc = 'B01' and Flid = 'jf'"));
         Assert.Equal(bill["Id"].ToString(), Scalar("select ClMxBh from Cl_Hyzdmx where mc = 'B01' and Flid = 'carg'"));
-        Assert.Equal("人均:3", Get<Label>(main, "AmountLabel").Text);
+        Assert.Equal("人均:3", Get<Label>(main, "PersonsLabel").Text);
     }
 
     [Fact]

@@ -22,7 +22,7 @@ public class BoardTests
         Assert.Equal(new[] { 1, 2, 0 }, Lists(main)[0].Items.Cast<ListViewItem>().Select(i => i.ImageIndex));
         Assert.Equal(3, Item(main, "B02").ImageIndex); //有效预订
         Assert.Equal(4, Item(main, "B03").ImageIndex);
-        Assert.Equal(new[] { "8", "4", "1", "1", "1", "1", "12.50％" }, Enumerable.Range(1, 7).Select(i => Get<Label>(main, "DetailLabel" + i).Text));
+        Assert.Equal(new[] { "8", "4", "1", "1", "1", "1", "12.50％" }, new[] { "TableCount", "FreeCount", "OccupiedCount", "ReservedCount", "DisabledCount", "DirtyCount", "Occupancy" }.Select(n => Get<Label>(main, n + "Label").Text));
         Assert.Equal("失效", Scalar("select bz from ZnClYdjl where mc = 'C02'"));
     }
 
@@ -107,14 +107,14 @@ public class BoardTests
         Select(main, "A02");
         Assert.True(Item(main, "A02").Selected);
         Assert.Equal("大厅 A02", Get<Label>(main, "labelX2").Text);
-        Assert.Equal("人均:2", Get<Label>(main, "AmountLabel").Text);
-        Assert.Equal("T1", Get<Label>(main, "CodeLabel").Text);
+        Assert.Equal("人均:2", Get<Label>(main, "PersonsLabel").Text);
+        Assert.Equal("T1", Get<Label>(main, "ChargeTypeLabel").Text);
         Assert.Equal("25小时0分钟", Call(main, "GetTimeJg", DateTime.Now.AddHours(-25))); //过夜不丢整天
         Assert.Equal(2, Get<DataGridView>(main, "myC1FlexGrid1").Rows.Count);
         Assert.StartsWith("A02 : [消费累加：", Get<Label>(main, "labelX16").Text);
         Select(main, "B01");
         Assert.Equal("包房 B01", Get<Label>(main, "labelX2").Text);
-        Assert.Equal("", Get<Label>(main, "AmountLabel").Text);
+        Assert.Equal("", Get<Label>(main, "PersonsLabel").Text);
         Assert.Equal(0, Get<DataGridView>(main, "myC1FlexGrid1").Rows.Count);
     }
 

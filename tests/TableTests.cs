@@ -15,7 +15,7 @@ public class TableTests
         Assert.Equal(new[] { "0", "1" }, new[] { Item(main, "A02").Tag, Item(main, "C01").Tag });
         Assert.Equal("0,1", Scalar("select group_concat(yyzt order by mc) from ZnClTable where mc in ('A02', 'C01')"));
         Assert.Equal("C01", Scalar("select group_concat(distinct mc) from (select mc from Cl_Hyzdzb union all select mc from Cl_Hyzdmx union all select zxmc from ZnClZdhb) t"));
-        Assert.Equal("C01", Get<System.Data.DataTable>(main, "tableParamTable").Rows[0]["zxmc"]);
+        Assert.Equal("C01", Get<System.Data.DataTable>(main, "mergedBillTable").Rows[0]["zxmc"]);
         Select(main, "C01");
         Assert.Equal(2, Get<DataGridView>(main, "myC1FlexGrid1").Rows.Count);
     }
@@ -40,7 +40,7 @@ public class TableTests
         Menu(main, "A02", "S合并账单");
         Assert.Equal(new object[] { "B01" }, mcs);
         Assert.Equal("A02 B01", Scalar("select concat_ws(' ', zxmc, ymmc) from ZnClZdhb where BId = 2"));
-        Assert.Equal(2, Get<System.Data.DataTable>(main, "tableParamTable").Rows.Count);
+        Assert.Equal(2, Get<System.Data.DataTable>(main, "mergedBillTable").Rows.Count);
     }
 
     [Fact]
@@ -83,7 +83,7 @@ public class TableTests
         Answer(f => { Get<TextBox>(f, "txtRs").Text = "5"; Accept(f); }, f => { Get<TextBox>(f, "txtYfcje").Text = "50"; Accept(f); });
         Menu(main, "A02", "B修改登记");
         Assert.Equal(5, Scalar("select ClZdrs from Cl_Hyzdzb where mc = 'A02'"));
-        Assert.Equal(new object[] { "人均:5", total, 2L }, new object[] { Get<Label>(main, "AmountLabel").Text, Get<Label>(main, "TotalLabel").Text, Scalar("select count(*) from Cl_Hyzdmx") });
+        Assert.Equal(new object[] { "人均:5", total, 2L }, new object[] { Get<Label>(main, "PersonsLabel").Text, Get<Label>(main, "TotalLabel").Text, Scalar("select count(*) from Cl_Hyzdmx") });
         Menu(main, "A02", "B修改登记");
         Assert.Equal("茶水 38.00,jf 50.00", Scalar("select group_concat(concat_ws(' ', Flid, Ssje) order by BId) from Cl_Hyzdmx"));
         Assert.Equal(2, Get<System.Data.DataTable>(main, "memberBillDetailTable").Rows.Count);

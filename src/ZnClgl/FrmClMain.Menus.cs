@@ -185,7 +185,7 @@ namespace ZnClgl
             }
             else
             {
-                var frm = new ZnTcProc.D茶楼业务管理.Frm合并账单(item, memberBillMasterTable, tableParamTable) { Owner = this };
+                var frm = new ZnTcProc.D茶楼业务管理.Frm合并账单(item, memberBillMasterTable, mergedBillTable) { Owner = this };
                 frm.ShowDialog();
                 frm.Dispose();
             }
@@ -236,11 +236,11 @@ namespace ZnClgl
                 _runsqlcommon.RunDataDel(memberBillDetailTable.TableName, condition);
             }
             condition = string.Format(" zxmc='{0}' or ymmc='{0}'", escapedMc);
-            rows = tableParamTable.Select(condition);
+            rows = mergedBillTable.Select(condition);
             foreach (var row in rows)
             {
-                tableParamTable.Rows.Remove(row);
-                _runsqlcommon.RunDataDel(tableParamTable.TableName, condition);
+                mergedBillTable.Rows.Remove(row);
+                _runsqlcommon.RunDataDel(mergedBillTable.TableName, condition);
             }
         }
         #endregion
@@ -336,7 +336,7 @@ namespace ZnClgl
                     _runsqlcommon.RunDataEdit(row);
                 }
                 _runsqlcommon.ExecuteNonQuery(string.Format("update ZnClZdhb set zxmc=if(zxmc='{1}','{0}',zxmc), ymmc=if(ymmc='{1}','{0}',ymmc)", rows[0]["mc"].ToString().Replace("'", "''"), strMc[1].Replace("'", "''")));
-                tableParamTable = ZnCommon.ZnClass.MySql.GetDataTable(SkyConst.SqlClZdhb);
+                mergedBillTable = ZnCommon.ZnClass.MySql.GetDataTable(SkyConst.SqlClZdhb);
                 rowsCl = roomDetailTable.Select(string.Format(" mc='{0}'", strMc[1]));
                 if (rowsCl.Length != 0)
                 {

@@ -24,15 +24,15 @@ namespace ZnClgl
 
         #region 计算分钟费用
 
-        private static int CalculateFee(int i1, bool blQesq, int dJfjgsj, bool blYbsq, ref DateTime dKssj, ref decimal dFjHjfy, string[] strB1)
+        private static int CalculateFee(int iFkstzsc, bool blQesq, int iJfjgsj, bool blYbsq, ref DateTime dKssj, ref decimal dFjHjfy, string[] strB1)
         {
             if (blQesq)
             {
-                if (i1 == 0)
+                if (iFkstzsc == 0)
                 {
                     dFjHjfy = dFjHjfy + strB1[3].GetValueDecimal();
                     dKssj = dKssj.AddHours(strB1[2].GetValueInt());
-                    i1 += 1;
+                    iFkstzsc += 1;
                 }
             }
             if (blYbsq)
@@ -42,11 +42,11 @@ namespace ZnClgl
             }
             else
             {
-                decimal dy = Math.Round(strB1[3].GetValueDecimal() / (strB1[2].GetValueDecimal() * 60) * dJfjgsj, 2, MidpointRounding.AwayFromZero);
+                decimal dy = Math.Round(strB1[3].GetValueDecimal() / (strB1[2].GetValueDecimal() * 60) * iJfjgsj, 2, MidpointRounding.AwayFromZero);
                 dFjHjfy = dFjHjfy + dy;
-                dKssj = dKssj.AddMinutes(dJfjgsj);
+                dKssj = dKssj.AddMinutes(iJfjgsj);
             }
-            return i1;
+            return iFkstzsc;
         }
 
         private static void AddHourFee(ref DateTime dKssj, ref decimal dFjHjfy, string[] strB1)
@@ -151,13 +151,13 @@ namespace ZnClgl
 
         private void SumZt()
         {
-            DetailLabel1.Text = roomDetailTable.Rows.Count.ToString();
-            DetailLabel2.Text = roomDetailTable.Compute("count(yyzt)", "yyzt='0'").GetValueInt().ToString();
-            DetailLabel3.Text = roomDetailTable.Compute("count(yyzt)", "yyzt='1'").GetValueInt().ToString();
-            DetailLabel4.Text = roomDetailTable.Compute("count(yyzt)", "yyzt='6'").GetValueInt().ToString();
-            DetailLabel5.Text = roomDetailTable.Compute("count(yyzt)", "yyzt='7'").GetValueInt().ToString();
-            DetailLabel6.Text = roomDetailTable.Compute("count(yyzt)", "yyzt='8'").GetValueInt().ToString();
-            DetailLabel7.Text = (DetailLabel3.Text.GetValueDecimal()/DetailLabel1.Text.GetValueDecimal()*100).Round(2).ToString() + @"％";
+            TableCountLabel.Text = roomDetailTable.Rows.Count.ToString();
+            FreeCountLabel.Text = roomDetailTable.Compute("count(yyzt)", "yyzt='0'").GetValueInt().ToString();
+            OccupiedCountLabel.Text = roomDetailTable.Compute("count(yyzt)", "yyzt='1'").GetValueInt().ToString();
+            ReservedCountLabel.Text = roomDetailTable.Compute("count(yyzt)", "yyzt='6'").GetValueInt().ToString();
+            DisabledCountLabel.Text = roomDetailTable.Compute("count(yyzt)", "yyzt='7'").GetValueInt().ToString();
+            DirtyCountLabel.Text = roomDetailTable.Compute("count(yyzt)", "yyzt='8'").GetValueInt().ToString();
+            OccupancyLabel.Text = (OccupiedCountLabel.Text.GetValueDecimal()/TableCountLabel.Text.GetValueDecimal()*100).Round(2).ToString() + @"％";
         }
 
         private void ButtonItem1Click(object sender, EventArgs e)
@@ -213,7 +213,7 @@ namespace ZnClgl
             drHyGdzb["mc"] = dr[0]["mc"];
             drHyGdzb["JfDjc"] = dr[0]["JfDjc"];
 
-            DataRow[] drClFjzb = roomMasterTable.Select(string.Format("JBMC = '{0}'", dr[0]["HYid"]));
+            DataRow[] drClFjzb = areaTable.Select(string.Format("JBMC = '{0}'", dr[0]["HYid"]));
             if (drClFjzb.Length > 0)
             {
                 DataRow dr2 = drClFjzb[0];
@@ -345,8 +345,7 @@ namespace ZnClgl
         private DataRow AddRoomCharge(DataRow drHyGdzb)
         {
             DataRow drHyGdmx = null;
-            string strMc;
-            if (!string.IsNullOrEmpty(strMc = drHyGdzb["Syse"].ToString().Trim()) && drHyGdzb["Syse"].ToString().Trim() != "不优惠" && drHyGdzb["yfcje"].GetValueDecimal() == 0)
+            if (!string.IsNullOrEmpty(drHyGdzb["Syse"].ToString().Trim()) && drHyGdzb["Syse"].ToString().Trim() != "不优惠" && drHyGdzb["yfcje"].GetValueDecimal() == 0)
             {
                 drHyGdmx = memberBillDetailTable.NewRow();
                 drHyGdmx["Hysh"] = drHyGdzb["Hysh"];

@@ -21,12 +21,12 @@ namespace ZnClgl
     public partial class FrmClMain : Form
     {
         private readonly RunSqlCommon _runsqlcommon = new RunSqlCommon();
-        private DataTable _dtSyList, roomMasterTable, roomDetailTable, chargeTypeTable, holidayTable;
+        private DataTable _dtSyList, areaTable, roomDetailTable, chargeTypeTable, holidayTable;
         private DataTable productTable = null;
         private DataTable memberBillMasterTable, memberBillDetailTable;
         private readonly BindingSource memberBillBindingSource = new BindingSource();
         private Hashtable _hsTabContListView;
-        private DataTable staffTable, tableParamTable;
+        private DataTable staffTable, mergedBillTable;
         private string strWeek;
         private DataTable memberReservationTable;
         private const string Strtb_yg = "select mszdm as SPBM from PM_XTCZY where zt='1' order by px"; //员工
@@ -115,19 +115,19 @@ namespace ZnClgl
         private ToolStripSeparator toolStripMenuItem7;
         private ToolStripMenuItem B打印清单;
         private System.Windows.Forms.Label TotalLabel;
-        private System.Windows.Forms.Label PaidLabel;
+        private System.Windows.Forms.Label ConsumptionLabel;
         private System.Windows.Forms.Label DurationLabel;
         private System.Windows.Forms.Label StartTimeLabel;
-        private System.Windows.Forms.Label CodeLabel;
-        private System.Windows.Forms.Label AmountLabel;
+        private System.Windows.Forms.Label ChargeTypeLabel;
+        private System.Windows.Forms.Label PersonsLabel;
         private LabelX labelX17;
-        private System.Windows.Forms.Label DetailLabel7;
-        private System.Windows.Forms.Label DetailLabel6;
-        private System.Windows.Forms.Label DetailLabel5;
-        private System.Windows.Forms.Label DetailLabel4;
-        private System.Windows.Forms.Label DetailLabel3;
-        private System.Windows.Forms.Label DetailLabel2;
-        private System.Windows.Forms.Label DetailLabel1;
+        private System.Windows.Forms.Label OccupancyLabel;
+        private System.Windows.Forms.Label DirtyCountLabel;
+        private System.Windows.Forms.Label DisabledCountLabel;
+        private System.Windows.Forms.Label ReservedCountLabel;
+        private System.Windows.Forms.Label OccupiedCountLabel;
+        private System.Windows.Forms.Label FreeCountLabel;
+        private System.Windows.Forms.Label TableCountLabel;
         private Bar mainBar;
         private ButtonItem buttonItem1;
         private ButtonItem buttonItem2;
@@ -189,9 +189,9 @@ namespace ZnClgl
         private void GetDtDict()
         {
             _dtSyList = MySql.GetDataTable(SkyConst.SqlSyList); //站点管理 (按工作站编号排序)
-            roomMasterTable = MySql.GetDataTable(SkyConst.SqlClArea); //区域 (按分类编号排序)
+            areaTable = MySql.GetDataTable(SkyConst.SqlClArea); //区域 (按分类编号排序)
             roomDetailTable = MySql.GetDataTable(SkyConst.SqlClTable);//房间 (按区域编号,排序ID 排序)
-            tableParamTable = MySql.GetDataTable(SkyConst.SqlClZdhb); //组对
+            mergedBillTable = MySql.GetDataTable(SkyConst.SqlClZdhb); //组对
             chargeTypeTable = MySql.GetDataTable(SkyConst.SqlClFjf);//计费类型 (按排序ID排序)
         }
         #endregion
@@ -205,9 +205,9 @@ namespace ZnClgl
             GetHyYd();
             tabControl1.Tabs.Clear(); //清除原来页
             _hsTabContListView = new Hashtable();
-            for (int i = 0; i < roomMasterTable.Rows.Count; i++) //新增页
+            for (int i = 0; i < areaTable.Rows.Count; i++) //新增页
             {
-                DataRow dr = roomMasterTable.Rows[i];
+                DataRow dr = areaTable.Rows[i];
                 tabControl1.CreateTab(dr["LbMc"].ToString());
                 ListView lv = new ListView
                 {
@@ -310,22 +310,22 @@ namespace ZnClgl
                 if (drA.Length > 0)
                 {
                     DataRow dr = drA[0];
-                    AmountLabel.Text = "人均:" + (DataConversion.GetValueDecimal(dr["ClZdrs"]).ToString("F0"));  //显示人均
+                    PersonsLabel.Text = "人均:" + (DataConversion.GetValueDecimal(dr["ClZdrs"]).ToString("F0"));  //显示人均
                     DateTime dTime = DataConversion.GetValueDateTime(dr["KssjTime"]); //开始时间
                     StartTimeLabel.Text = dTime.ToString("D"); //开始时间
                     DurationLabel.Text = GetTimeJg(dTime); //计算时间间隔
-                    PaidLabel.Text = "总消费：" + DataConversion.GetValueDecimal(dr["ClZdje"]).ToString("F2"); //总金额
-                    CodeLabel.Text = dr["FjmxLx"].ToString();
+                    ConsumptionLabel.Text = "总消费：" + DataConversion.GetValueDecimal(dr["ClZdje"]).ToString("F2"); //总金额
+                    ChargeTypeLabel.Text = dr["FjmxLx"].ToString();
                 }
                 MxRef(strMc);
             }
             else
             {
-                AmountLabel.Text = "";
-                CodeLabel.Text = "";
+                PersonsLabel.Text = "";
+                ChargeTypeLabel.Text = "";
                 StartTimeLabel.Text = "";
                 DurationLabel.Text = "";
-                PaidLabel.Text = "";
+                ConsumptionLabel.Text = "";
                 TotalLabel.Text = "";
                 labelX16.Text = "";
                 memberBillBindingSource.Filter = "ClMxBh = 'zzz'";
@@ -489,9 +489,9 @@ namespace ZnClgl
                             string[] strEm = drLx["Em"].ToString().Split(',');
                             string[] strSm = drLx["Sm"].ToString().Split(',');
                             string[] strFjfApp = drLx["Fjfkj"].ToString().Split(','); //(格式：计算类型,几点钟之前算在一起,开几个钟头扣除一次价格,全时段) 
-                            int iEm = DataConversion.GetValueInt(strFjfApp[0]); //开几个钟头扣除一次价格 秒
-                            bool bl1 = DataConversion.GetValueBool(strFjfApp[1]); //几点钟之前算在一起
-                            bool bl2 = DataConversion.GetValueBool(strFjfApp[2]); //全时段
+                            int iJfjgsj = DataConversion.GetValueInt(strFjfApp[0]); //开几个钟头扣除一次价格 秒
+                            bool blQesq = DataConversion.GetValueBool(strFjfApp[1]); //几点钟之前算在一起
+                            bool blYbsq = DataConversion.GetValueBool(strFjfApp[2]); //全时段
 
                             #region 循环计算房价
                             int iFkstzsc = 0; //分开台增加计算时段使用的时间
@@ -501,7 +501,7 @@ namespace ZnClgl
                                 {
                                     if (drLx["FjmxLx"].ToString() == "包房") //包房 就要将(开台以来所有时段的时间累加待用)
                                     {
-                                        iFkstzsc = CalculateFee(iFkstzsc, bl1, iEm, bl2, ref dtTimeKssj, ref je, strJjr);
+                                        iFkstzsc = CalculateFee(iFkstzsc, blQesq, iJfjgsj, blYbsq, ref dtTimeKssj, ref je, strJjr);
                                     }
                                     else //不是包房 就不用累加时间对比
                                     {
@@ -512,7 +512,7 @@ namespace ZnClgl
                                 {
                                     if (drLx["FjmxLx"].ToString() == "包房") //包房 就要将(开台以来所有时段的时间累加待用)
                                     {
-                                        iFkstzsc = CalculateFee(iFkstzsc, bl1, iEm, bl2, ref dtTimeKssj, ref je, strFum);
+                                        iFkstzsc = CalculateFee(iFkstzsc, blQesq, iJfjgsj, blYbsq, ref dtTimeKssj, ref je, strFum);
                                     }
                                     else
                                     {
@@ -523,7 +523,7 @@ namespace ZnClgl
                                 {
                                     if (drLx["FjmxLx"].ToString() == "包房") //包房 就要将(开台以来所有时段的时间累加待用)
                                     {
-                                        iFkstzsc = CalculateFee(iFkstzsc, bl1, iEm, bl2, ref dtTimeKssj, ref je, strEm);
+                                        iFkstzsc = CalculateFee(iFkstzsc, blQesq, iJfjgsj, blYbsq, ref dtTimeKssj, ref je, strEm);
                                     }
                                     else
                                     {
@@ -534,7 +534,7 @@ namespace ZnClgl
                                 {
                                     if (drLx["FjmxLx"].ToString() == "包房") //包房 就要将(开台以来所有时段的时间累加待用)
                                     {
-                                        iFkstzsc = CalculateFee(iFkstzsc, bl1, iEm, bl2, ref dtTimeKssj, ref je, strSm);
+                                        iFkstzsc = CalculateFee(iFkstzsc, blQesq, iJfjgsj, blYbsq, ref dtTimeKssj, ref je, strSm);
                                     }
                                     else
                                     {
@@ -550,11 +550,11 @@ namespace ZnClgl
                             #endregion
                             #region 当前价格超过上限就取上限
                             bool blScsx = DataConversion.GetValueBool(drLx["Scsx"]);
-                            decimal imentScsx = DataConversion.GetValueDecimal(drLx["Scsxj"]);
+                            decimal dScsxj = DataConversion.GetValueDecimal(drLx["Scsxj"]);
 
-                            if (blScsx && (imentScsx < je))
+                            if (blScsx && (dScsxj < je))
                             {
-                                je = imentScsx;
+                                je = dScsxj;
                             }
 
                             if (DataConversion.GetValueBool(drLx["Zhecd"])) //折后价四舍五入
