@@ -161,7 +161,7 @@ namespace ZnClgl
             B修改登记.Click += B修改登记_Click;
             B更换餐台.Click += B更换餐台_Click;
             B餐台状态.Click += B餐台状态Click;
-            S合并账单.Click += 合并账单ToolStripMenuItemClick;
+            S合并账单.Click += S合并账单Click;
             B打印清单.Click += B打印清单_Click;
             M取消开单.Click += M取消开单Click;
             buttonX1.Click += ButtonX1Click;

@@ -175,7 +175,7 @@ namespace ZnClgl
             frm.Dispose();
             SumZt();
         }
-        private void 合并账单ToolStripMenuItemClick(object sender, EventArgs e)
+        private void S合并账单Click(object sender, EventArgs e)
         {
             ListViewItem item = GetListViewItem();
             if (item == null) return;
