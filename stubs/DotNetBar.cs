@@ -86,7 +86,14 @@ namespace DevComponents.DotNetBar
 
             public void Add(TabItem tab) => _owner.TabPages.Add(tab);
 
-            public void Clear() => _owner.TabPages.Clear();
+            public void Clear()
+            {
+                if (_owner.Contains(_owner.GetContainerControl()?.ActiveControl))
+                {
+                    _owner.Select(); //焦点在将移去的页内时先移到页签上
+                }
+                _owner.TabPages.Clear();
+            }
         }
     }
 

@@ -28,8 +28,11 @@ public class ModuleTests
             Save(f);
             f.Close();
         });
+        Select(main, "A02");
+        Item(main, "A02").ListView.Focus(); //焦点在台位图上重建各页
         Click(main, "B预订管理");
         Assert.Equal(new object[] { "B02" }, mcs); //C02 已过期失效
+        Assert.Equal(3, Lists(main).Length);
         Assert.Equal(3, Item(main, "C01").ImageIndex);
         Assert.Equal(1, Item(main, "B02").ImageIndex);
     }
